@@ -116,15 +116,28 @@ namespace Meltazo
 {
     #region IEventParamHandler
     /// <summary>
-    /// The type parameter T does not appear in any of the parameters.
+    /// The last parameter takes the type T, so a handler of the <bool> form takes a Boolean.
     /// </summary>
-    public delegate void MeltazoHWProfileStatusChangedEventHandler<T>(object sender, MeltazoHWProfileStatusID AID, int AProfileIndex);
+    public delegate void MeltazoHWProfileStatusChangedEventHandler<T>(object sender, MeltazoHWProfileStatusID AID, T AProfileIndex);
 
     /// <summary>
     /// Carries only the sender, so handlers must read any selection state from the sender.
     /// </summary>
     public delegate void ProfileAvatarSelectedEventHandler(object sender);
     #endregion
+
+    /// <summary>
+    /// What changed in a hardware profile, as MeltazoHWProfile raises it.
+    /// </summary>
+    public enum MeltazoHWProfileStatusID
+    {
+        ProfileNameChanged,
+        ProfileAvatarChanged,
+        ProfileDetailChanged,
+        ProfileInfoChanged,
+        ProfileSelectedChanged,
+        MeltazoFeatureChanged
+    }
 
     //<audiodevice.*def.h>
     public enum MeltazoHWType : uint

@@ -16,8 +16,7 @@ namespace Creative.Win32.Device.Audio
         /// </summary>
         public const int VOLUME_RANGE_MIN = 0;
         /// <summary>
-        /// Upper bound of that scale. The summary on GetVolume speaks of decibels, so check the
-        /// unit before converting.
+        /// Upper bound of that scale, which GetVolume reads back as it is.
         /// </summary>
         public const int VOLUME_RANGE_MAX = 100;
         /// <summary>
@@ -142,47 +141,6 @@ namespace Creative.Win32.Device.Audio
         [DllImport("AVDevMan.dll", EntryPoint = "GetActiveAudioRecordingDevice")]
         public static extern int GetActiveDevice();
 
-        #endregion
-        #region match set / get
-        /// <summary>
-        /// Set the volume of one control line
-        /// </summary>
-        /// <param name="uID">device id</param>
-        /// <param name="iControlLine">control line</param>
-        /// <param name="dbVolume">Volume level</param>
-        /// <returns>DEVICE_MGR_SUPPLIED_ID_IS_INVALID if the Device ID is invalid</returns>
-        [DllImport("AVDevMan.dll", EntryPoint = "SetAudioRecordingDeviceVolume")]
-        public static extern int SetVolume(uint uID, uint iControlLine, double dbVolume);
-
-        /// <summary>
-        /// Get the volume of one control line
-        /// </summary>
-        /// <param name="uID">device id</param>
-        /// <param name="iControlLine">control line</param>
-        /// <param name="dbVolume">Volume level in DB</param>
-        /// <returns>DEVICE_MGR_SUPPLIED_ID_IS_INVALID if the Device ID is invalid</returns>
-        [DllImport("AVDevMan.dll", EntryPoint = "GetAudioRecordingDeviceVolume")]
-        public static extern int GetVolume(uint uID, uint iControlLine, ref double dbVolume);
-
-        /// <summary>
-        /// Set the mute of one control line
-        /// </summary>
-        /// <param name="uID">device id</param>
-        /// <param name="iControlLine">control line</param>
-        /// <param name="iMute">Boolean mute - true = muted</param>
-        /// <returns>DEVICE_MGR_SUPPLIED_ID_IS_INVALID if the Device ID is invalid</returns>
-        [DllImport("AVDevMan.dll", EntryPoint = "SetAudioRecordingDeviceMute")]
-        public static extern int SetMute(uint uID, uint iControlLine, bool iMute);
-
-        /// <summary>
-        /// Get the mute of one control line
-        /// </summary>
-        /// <param name="uID">device id</param>
-        /// <param name="iControlLine">control line</param>
-        /// <param name="iMute">Boolean mute - true = muted</param>
-        /// <returns>DEVICE_MGR_SUPPLIED_ID_IS_INVALID if the Device ID is invalid</returns>
-        [DllImport("AVDevMan.dll", EntryPoint = "GetAudioRecordingDeviceMute")]
-        public static extern int GetMute(uint uID, uint iControlLine, ref bool iMute);
         #endregion
         #region control volume and mute
         /// <summary>
