@@ -116,7 +116,7 @@ namespace Meltazo
 {
     #region IEventParamHandler
     /// <summary>
-    /// The last parameter takes the type T, so a handler of the <bool> form takes a Boolean.
+    /// The last parameter takes the type T, so the bool form fits a handler whose last parameter is a Boolean.
     /// </summary>
     public delegate void MeltazoHWProfileStatusChangedEventHandler<T>(object sender, MeltazoHWProfileStatusID AID, T AProfileIndex);
 
