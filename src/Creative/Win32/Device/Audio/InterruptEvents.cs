@@ -118,7 +118,7 @@ namespace Meltazo
     /// <summary>
     /// The last parameter takes the type T, so the bool form fits a handler whose last parameter is a Boolean.
     /// </summary>
-    public delegate void MeltazoHWProfileStatusChangedEventHandler<T>(object sender, MeltazoHWProfileStatusID AID, T AProfileIndex);
+    public delegate void MeltazoHWProfileStatusChangedEventHandler<T>(object sender, MeltazoHWProfileStatusID AID, T AUpdateNow);
 
     /// <summary>
     /// Carries only the sender, so handlers must read any selection state from the sender.
